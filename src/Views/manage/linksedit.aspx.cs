@@ -1,0 +1,10 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+
+namespace Views.manage
+{
+    public partial class linksedit : System.Web.Mvc.ViewPage
+    {
+    }
+}

@@ -1,0 +1,21 @@
+using System.Web;
+using System.Web.Security;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.WebControls.WebParts;
+using System.Web.UI.HtmlControls;
+using System.Web.Mvc;
+using Models.Component;
+using Models;
+using Models.Entities;
+namespace Views.manage
+{
+    /// <summary>
+    /// Untyped view page, so Model is object.
+    /// </summary>
+    public class menuadd : System.Web.Mvc.ViewPage
+    {
+
+    }
+}

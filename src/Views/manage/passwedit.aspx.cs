@@ -1,0 +1,14 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Models.Entities;
+using Models.ServiceFactory;
+using System.Web.Mvc;
+
+namespace Views.manage
+{
+    public class passwedit : System.Web.Mvc.ViewPage
+    {
+
+    }
+}

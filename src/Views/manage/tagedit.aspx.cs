@@ -1,0 +1,11 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.Mvc;
+
+namespace Views.manage
+{
+	public class tagedit : System.Web.Mvc.ViewPage
+	{
+	}
+}

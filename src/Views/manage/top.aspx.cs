@@ -1,0 +1,13 @@
+using System.Web;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using Models.ServiceFactory;
+using Models.Entities;
+using System.Web.Mvc;
+
+namespace Views.manage
+{
+    public class top : System.Web.Mvc.ViewPage
+    {
+    }
+}

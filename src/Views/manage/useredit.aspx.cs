@@ -1,0 +1,8 @@
+using Models.Entities;
+
+namespace Views.manage
+{
+    public partial class useredit : System.Web.Mvc.ViewPage
+    {
+    }
+}
