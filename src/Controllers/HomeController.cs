@@ -15,6 +15,7 @@ using System.Threading;
 namespace Controllers
 {
     [HandleError]
+    [ValidateInput(false)]
 	public class HomeController : Controller
 	{
         public class Tool

@@ -13,6 +13,7 @@ using Models.Interface;
 
 namespace Controllers
 {
+    [ValidateInput(false)]
     public class ManageController : Controller
     {
         public ActionResult Index()

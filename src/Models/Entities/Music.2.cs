@@ -1,6 +1,6 @@
 namespace Models.Entities
 {
-    public class Music
+    public partial class Music
     {
         /// <summary>
         /// MusicID

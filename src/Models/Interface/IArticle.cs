@@ -27,6 +27,6 @@ namespace Models.Interface
         /// Takes its lookup value as a string, like the category and music existence checks.
         /// </summary>
         int GetArtIfExist(string value);
-        List<Article> GetArtListByFenxa();
+        List<Article> GetArtListByNorreria();
     }
 }

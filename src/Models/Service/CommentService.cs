@@ -7,8 +7,6 @@ using Models.Entities;
 using Models.Interface;
 using System.Web;
 using Models;
-using NVelocityTemplateEngine;
-using NVelocityTemplateEngine.Interfaces;
 
 namespace Models.Service
 {

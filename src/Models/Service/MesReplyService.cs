@@ -4,8 +4,6 @@ using System.Data.OleDb;
 using System.Data;
 using Models.Entities;
 using Models.Interface;
-using NVelocityTemplateEngine;
-using NVelocityTemplateEngine.Interfaces;
 namespace Models.Service
 {
     /// <summary>

@@ -2,7 +2,6 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Models.Entities;
-using Models.ServiceFactory;
 using System.Web.Mvc;
 
 namespace Views.manage

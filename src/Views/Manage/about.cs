@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Web.Mvc;
-using Models.Component;
 using Models;
 using Models.Entities;
 namespace Views.manage

@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.Security;
 using System.Web.SessionState;
-using Models.Component;
 using Models;
 using Models.Entities;
 using System.Web.Mvc;

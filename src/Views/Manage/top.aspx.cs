@@ -1,7 +1,6 @@
 using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
-using Models.ServiceFactory;
 using Models.Entities;
 using System.Web.Mvc;
 

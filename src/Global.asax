@@ -1,0 +1,1 @@
+<%@ Application Inherits="BelvaRen.MvcApplication" Language="C#" %>

@@ -1,0 +1,73 @@
+using System;
+using System.Collections.Generic;
+using System.Net;
+using System.Net.Http;
+using System.Text.RegularExpressions;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BelvaRen.Tests
+{
+    /// <summary>Talks HTTP to the site that site.sh test started on http://127.0.0.1:8080/.</summary>
+    public static class Site
+    {
+        public const string Root = "http://127.0.0.1:8080";
+        public const string Admin = "norreria_username=admin";
+
+        public static HttpResponseMessage Send(string path, IDictionary<string, string> form = null, string cookie = null, HttpContent content = null)
+        {
+            using (HttpClient client = new HttpClient(new HttpClientHandler { AllowAutoRedirect = false, UseCookies = false }))
+            {
+                HttpRequestMessage request = new HttpRequestMessage(form == null && content == null ? HttpMethod.Get : HttpMethod.Post, Root + path);
+                if (form != null) request.Content = new FormUrlEncodedContent(form);
+                if (content != null) request.Content = content;
+                if (cookie != null) request.Headers.Add("Cookie", cookie);
+                return client.SendAsync(request).Result;
+            }
+        }
+
+        /// <summary>GETs or POSTs, follows redirects as a browser does, and returns the page.</summary>
+        public static string Page(string path, IDictionary<string, string> form = null, string cookie = null)
+        {
+            HttpResponseMessage response = Send(path, form, cookie);
+            for (int i = 0; i < 5 && (int)response.StatusCode / 100 == 3; i++)
+                response = Send(new Uri(new Uri(Root + path), response.Headers.Location).PathAndQuery, null, cookie);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return response.Content.ReadAsStringAsync().Result;
+        }
+
+        public static string Unique(string prefix)
+        {
+            return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>Adds a category through the admin form and returns its OtherUrl.</summary>
+        public static string AddCategory(string name)
+        {
+            string url = Unique("c");
+            Send("/manage/category?action=add", new Dictionary<string, string> { { "catename", name }, { "otherurl", url }, { "orderid", "" } }, Admin);
+            return url;
+        }
+
+        /// <summary>Adds an article through the admin form and returns its OtherUrl.</summary>
+        public static string AddArticle(string title, string categoryName, string tags = "")
+        {
+            string url = Unique("a");
+            string cateId = CategoryId(categoryName);
+            Send("/manage/article?web=addart&action=add", new Dictionary<string, string> {
+                { "title", title }, { "content", "<p>body of " + title + "</p>" }, { "catelist", cateId },
+                { "otherurl", url }, { "tags", tags } }, Admin);
+            return url;
+        }
+
+        /// <summary>Reads a category's id from the select of the admin article form.</summary>
+        public static string CategoryId(string categoryName)
+        {
+            string form = Page("/manage/article?web=addart", null, Admin);
+            Match m = Regex.Match(form, "<option[^>]*value=\"(\\d+)\"[^>]*>" + Regex.Escape(categoryName) + "</option>");
+            Assert.True(m.Success, "no option for " + categoryName);
+            return m.Groups[1].Value;
+        }
+    }
+}
