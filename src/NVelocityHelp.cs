@@ -31,7 +31,7 @@ using NVelocity.Runtime.Resource;
             properties.AddProperty("resource.loader", "file");
             // The template path is resolved through the current request, so Init only works while
             // an HttpContext exists.
-            properties.AddProperty("file.resource.loader.path", HttpContext.Current.Server.MapPath(@"\\Template\\" + templatDir));
+            properties.AddProperty("file.resource.loader.path", HttpContext.Current.Server.MapPath("~/Template/" + templatDir));
             properties.AddProperty("input.encoding", "utf-8");
             properties.AddProperty("output.encoding", "utf-8");
 

@@ -355,7 +355,7 @@ namespace Controllers
             }
             else
             {
-                Response.Redirect("err/default.html", false);
+                Response.Redirect("../err/default.html", false);
             }
         }
 
