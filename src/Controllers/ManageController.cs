@@ -16,6 +16,20 @@ namespace Controllers
     [ValidateInput(false)]
     public class ManageController : Controller
     {
+        /// <summary>
+        /// Actions redirect to "message?message=..&z=..&url=..": the query after '?' goes on as
+        /// query values, since route values would escape '?', '=' and '&'.
+        /// </summary>
+        protected override RedirectToRouteResult RedirectToAction(string actionName, string controllerName, System.Web.Routing.RouteValueDictionary routeValues)
+        {
+            int q = actionName.IndexOf('?');
+            if (q < 0) return base.RedirectToAction(actionName, controllerName, routeValues);
+            var values = routeValues ?? new System.Web.Routing.RouteValueDictionary();
+            var query = HttpUtility.ParseQueryString(actionName.Substring(q + 1));
+            foreach (string key in query) values[key] = query[key];
+            return base.RedirectToAction(actionName.Substring(0, q), controllerName, values);
+        }
+
         public ActionResult Index()
         {
             if (Request.Cookies["norreria_username"] != null)

@@ -551,12 +551,13 @@ namespace Models.Service
         /// <returns></returns>
         public List<Article> GetArtListByNorreria()
         {
-            HttpWebRequest wReq = (HttpWebRequest)WebRequest.Create("http://blog.sample-site.example/rss");
+            HttpWebRequest wReq = (HttpWebRequest)WebRequest.Create(System.Configuration.ConfigurationManager.AppSettings["NorreriaRss"]);
             HttpWebResponse wResp = (HttpWebResponse)wReq.GetResponse();
             Stream s = wResp.GetResponseStream();
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
             xmlDoc.Load(s);
+            wResp.Close();
             XmlNodeList xnl = xmlDoc.SelectNodes("rss/channel/item");
             List<Article> artlist = new List<Article>();
             int count = xnl.Count>=5?5:xnl.Count;
