@@ -741,7 +741,7 @@ namespace Controllers
                 {
                     if (Request["action"] == "upload")
                     {
-                        string path = Server.MapPath("../upload/photos/" + DateTime.Now.ToString("yyyyM"));
+                        string path = Server.MapPath("../Upload/photos/" + DateTime.Now.ToString("yyyyM"));
                         if(!Directory.Exists(path)) Directory.CreateDirectory(path);
                         for (int i = 0; i < Request.Files.Count; i++)
                         {
@@ -753,7 +753,7 @@ namespace Controllers
                             if (uptype.Contains(type.Substring(1, type.Length - 1)))
                             {
                                 string _newName = DateTime.Now.ToString("ddHHmmss" + i);   //获取新文件名
-                                Request.Files[i].SaveAs(Request.MapPath("../upload/photos/" + DateTime.Now.ToString("yyyyM") + "/" + _newName + type));  //保存文件夹
+                                Request.Files[i].SaveAs(Request.MapPath("../Upload/photos/" + DateTime.Now.ToString("yyyyM") + "/" + _newName + type));  //保存文件夹
                                 Photos pho=new Photos();
                                 if (string.IsNullOrEmpty(Request["phoname"])) pho.PhoName = _newName;else pho.PhoName=Request["phoname"];
                                 pho.AlbumID = int.Parse(Request["albumid"]);
