@@ -69,5 +69,28 @@ namespace BelvaRen.Tests
             Assert.True(m.Success, "no option for " + categoryName);
             return m.Groups[1].Value;
         }
+
+        /// <summary>POSTs (or GETs, with no form) as the logged-in admin and returns where the site sends the browser.</summary>
+        public static string AdminAction(string path, IDictionary<string, string> form = null)
+        {
+            HttpResponseMessage response = Send(path, form, Admin);
+            Assert.Equal(HttpStatusCode.Found, response.StatusCode);
+            return WebUtility.UrlDecode(response.Headers.Location.ToString());
+        }
+
+        /// <summary>The page's own part, without the theme's sidebar.</summary>
+        public static string Content(string page)
+        {
+            int start = page.IndexOf("<div id=\"content\">"), end = page.IndexOf("<div id=\"sidebar\">");
+            return page.Substring(start, end - start);
+        }
+
+        /// <summary>The first group of the pattern in the text.</summary>
+        public static string Find(string text, string pattern)
+        {
+            Match m = Regex.Match(text, pattern);
+            Assert.True(m.Success, "not found: " + pattern);
+            return m.Groups[1].Value;
+        }
     }
 }
