@@ -78,6 +78,15 @@ namespace BelvaRen.Tests
             return WebUtility.UrlDecode(response.Headers.Location.ToString());
         }
 
+        /// <summary>The first pages of an admin list, one after the other.</summary>
+        public static string AdminPages(string path)
+        {
+            string pages = "";
+            for (int page = 1; page <= 4; page++)
+                pages += Page(path + (path.Contains("?") ? "&" : "?") + "page=" + page, null, Admin);
+            return pages;
+        }
+
         /// <summary>The page's own part, without the theme's sidebar.</summary>
         public static string Content(string page)
         {
@@ -88,7 +97,7 @@ namespace BelvaRen.Tests
         /// <summary>The first group of the pattern in the text.</summary>
         public static string Find(string text, string pattern)
         {
-            Match m = Regex.Match(text, pattern);
+            Match m = Regex.Match(text, pattern, RegexOptions.Singleline);
             Assert.True(m.Success, "not found: " + pattern);
             return m.Groups[1].Value;
         }
