@@ -17,17 +17,31 @@ namespace Controllers
     public class ManageController : Controller
     {
         /// <summary>
-        /// Actions redirect to "message?message=..&z=..&url=..": the query after '?' goes on as
-        /// query values, since route values would escape '?', '=' and '&'.
+        /// Actions redirect to "message?message=..&z=..&url=..": the query after '?' goes on as it
+        /// is written (encoded), since route values would escape '?', '=' and '&'.
         /// </summary>
         protected override RedirectToRouteResult RedirectToAction(string actionName, string controllerName, System.Web.Routing.RouteValueDictionary routeValues)
         {
             int q = actionName.IndexOf('?');
             if (q < 0) return base.RedirectToAction(actionName, controllerName, routeValues);
-            var values = routeValues ?? new System.Web.Routing.RouteValueDictionary();
             var query = HttpUtility.ParseQueryString(actionName.Substring(q + 1));
-            foreach (string key in query) values[key] = query[key];
-            return base.RedirectToAction(actionName.Substring(0, q), controllerName, values);
+            return new QueryRedirectResult(base.RedirectToAction(actionName.Substring(0, q), controllerName, routeValues), "?" + query);
+        }
+
+        class QueryRedirectResult : RedirectToRouteResult
+        {
+            readonly string query;
+
+            public QueryRedirectResult(RedirectToRouteResult route, string query) : base(route.RouteName, route.RouteValues)
+            {
+                this.query = query;
+            }
+
+            public override void ExecuteResult(ControllerContext context)
+            {
+                string url = UrlHelper.GenerateUrl(RouteName, null, null, RouteValues, System.Web.Routing.RouteTable.Routes, context.RequestContext, false);
+                context.HttpContext.Response.Redirect(url + query, false);
+            }
         }
 
         public ActionResult Index()

@@ -17,14 +17,14 @@ namespace BelvaRen.Tests
             return form;
         }
 
-        static string Cookie(HttpResponseMessage response, string name)
+        internal static string Cookie(HttpResponseMessage response, string name)
         {
             IEnumerable<string> cookies;
             if (!response.Headers.TryGetValues("Set-Cookie", out cookies)) return null;
             return cookies.FirstOrDefault(c => c.StartsWith(name + "="));
         }
 
-        static HttpResponseMessage Login(string user, string password, string typedCode = null, string save = "day")
+        internal static HttpResponseMessage Login(string user, string password, string typedCode = null, string save = "day")
         {
             HttpResponseMessage image = Site.Send("/CheckCode.aspx");
             Assert.Equal("image/gif", image.Content.Headers.ContentType.MediaType);
