@@ -10,13 +10,6 @@ namespace BelvaRen.Tests
     /// <summary>Admin pages, part 1 (A1-A8, A16): login, frames, messages, settings, menus, articles, categories, tags.</summary>
     public class AdminTests
     {
-        static Dictionary<string, string> Form(params string[] pairs)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            return form;
-        }
-
         internal static string Cookie(HttpResponseMessage response, string name)
         {
             IEnumerable<string> cookies;
@@ -29,7 +22,7 @@ namespace BelvaRen.Tests
             HttpResponseMessage image = Site.Send("/CheckCode.aspx");
             Assert.Equal("image/gif", image.Content.Headers.ContentType.MediaType);
             string code = Cookie(image, "checkcode").Split(';')[0].Substring("checkcode=".Length);
-            return Site.Send("/manage/login?action=login", Form("username", user, "password", password, "checkcode", typedCode ?? code, "savetime", save), "checkcode=" + code);
+            return Site.Send("/manage/login?action=login", Site.Form("username", user, "password", password, "checkcode", typedCode ?? code, "savetime", save), "checkcode=" + code);
         }
 
         static int LoginCount()
@@ -104,7 +97,7 @@ namespace BelvaRen.Tests
         public void SettingsAreSavedAndTheSiteUrlGetsItsSlash()
         {
             string name = Site.Unique("站点");
-            string to = Site.AdminAction("/manage/config?action=save", Form("sitetitle", "标题", "sitedesc", "介绍", "siteurl", "http://127.0.0.1:8080",
+            string to = Site.AdminAction("/manage/config?action=save", Site.Form("sitetitle", "标题", "sitedesc", "介绍", "siteurl", "http://127.0.0.1:8080",
                 "keywords", "k", "description", "d", "sitename", name, "sitemaster", "m", "copyright", "c", "icpcode", "i"));
             Assert.Contains("message?message=修改网站配置成功&z=yes", to);
             string config = Site.Page("/manage/config", null, Site.Admin);
@@ -117,11 +110,11 @@ namespace BelvaRen.Tests
         public void MenusAreAddedEditedAndDeleted()
         {
             string name = Site.Unique("栏目");
-            Assert.Contains("url=../manage/webinfo?web=menu", Site.AdminAction("/manage/webinfo?web=menu&action=add", Form("menuname", name, "menuurl", "/x", "orderid", "20", "isblank", "True", "isshow", "True")));
+            Assert.Contains("url=../manage/webinfo?web=menu", Site.AdminAction("/manage/webinfo?web=menu&action=add", Site.Form("menuname", name, "menuurl", "/x", "orderid", "20", "isblank", "True", "isshow", "True")));
             Assert.Contains("<li><a href=\"/x\" target=\"_blank\">" + name + "</a></li>", Site.Page("/"));
             string id = Site.Find(Site.AdminPages("/manage/webinfo?web=menu"), name + "</td>.*?action=editmenu&id=(\\d+)");
             Assert.Contains("value=\"" + name + "\"", Site.Page("/manage/webinfo?web=menu&action=editmenu&id=" + id, null, Site.Admin));
-            Site.AdminAction("/manage/webinfo?web=menu&action=edit", Form("menuid", id, "menuname", name + "b", "menuurl", "/y", "orderid", "21", "isblank", "False", "isshow", "False"));
+            Site.AdminAction("/manage/webinfo?web=menu&action=edit", Site.Form("menuid", id, "menuname", name + "b", "menuurl", "/y", "orderid", "21", "isblank", "False", "isshow", "False"));
             Assert.DoesNotContain(name, Site.Page("/"));
             Assert.Contains("value=\"/y\"", Site.Page("/manage/webinfo?web=menu&action=editmenu&id=" + id, null, Site.Admin));
             Assert.Contains("删除栏目成功", Site.AdminAction("/manage/webinfo?web=menu&action=del&id=" + id));
@@ -142,7 +135,7 @@ namespace BelvaRen.Tests
             string id = Site.Find(Site.Page("/manage/article", null, Site.Admin), title + "</a>.*?web=editart&id=(\\d+)");
             string edit = Site.Page("/manage/article?web=editart&id=" + id, null, Site.Admin);
             Assert.Contains("selected=\"selected\" value=\"" + Site.CategoryId(cate) + "\"", edit);
-            Assert.Contains("成功&z=yes", Site.AdminAction("/manage/article?web=editart&action=edit&id=" + id, Form("artid", id, "title", title + "改",
+            Assert.Contains("成功&z=yes", Site.AdminAction("/manage/article?web=editart&action=edit&id=" + id, Site.Form("artid", id, "title", title + "改",
                 "catelist", Site.CategoryId(cate), "otherurl", url, "content", "new body", "tags", tag, "addtime", "2020-05-06 07:08:09")));
             string read = Site.Page("/article/" + url + ".html");
             Assert.Contains("<h2>" + title + "改</h2>", read);
@@ -159,7 +152,7 @@ namespace BelvaRen.Tests
             string id = Site.CategoryId(name);
             string edit = Site.Page("/manage/category?action=editcate&id=" + id, null, Site.Admin);
             Assert.Contains("name=\"orderid\" value=\"0\"", edit);
-            Site.AdminAction("/manage/category?action=edit", Form("cateid", id, "catename", name + "改", "otherurl", url, "orderid", "7"));
+            Site.AdminAction("/manage/category?action=edit", Site.Form("cateid", id, "catename", name + "改", "otherurl", url, "orderid", "7"));
             Assert.Contains("name=\"orderid\" value=\"7\"", Site.Page("/manage/category?action=editcate&id=" + id, null, Site.Admin));
             Assert.Contains(name + "改", Site.Page("/category/" + url + ".html"));
             Assert.Contains("删除分类成功", Site.AdminAction("/manage/category?action=del&id=" + id));
@@ -170,9 +163,9 @@ namespace BelvaRen.Tests
         public void TagsAreAddedEditedAndDeleted()
         {
             string name = Site.Unique("tag");
-            Assert.Contains("url=../manage/tags", Site.AdminAction("/manage/tags?web=addtag&action=add", Form("tagname", name)));
+            Assert.Contains("url=../manage/tags", Site.AdminAction("/manage/tags?web=addtag&action=add", Site.Form("tagname", name)));
             string id = Site.Find(Site.AdminPages("/manage/tags"), name + "</td>.*?web=tagedit&id=(\\d+)");
-            Site.AdminAction("/manage/tags?web=tagedit&action=edit&id=" + id, Form("tagid", id, "tagname", name + "x"));
+            Site.AdminAction("/manage/tags?web=tagedit&action=edit&id=" + id, Site.Form("tagid", id, "tagname", name + "x"));
             Assert.Contains("value=\"" + name + "x\"", Site.Page("/manage/tags?web=tagedit&id=" + id, null, Site.Admin));
             Assert.Contains("删除标签成功", Site.AdminAction("/manage/tags?action=del&id=" + id));
             Assert.DoesNotContain(name, Site.AdminPages("/manage/tags"));

@@ -10,22 +10,15 @@ namespace BelvaRen.Tests
     /// <summary>Admin pages, part 2 (A9-A15): music, links, users, guestbook, comments, themes, albums and photos.</summary>
     public class AdminTests2
     {
-        static Dictionary<string, string> Form(params string[] pairs)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            return form;
-        }
-
         [Fact]
         public void MusicIsAddedEditedAndDeleted()
         {
             string name = Site.Unique("曲");
-            Assert.Contains("url=../manage/music", Site.AdminAction("/manage/music?action=add", Form("musicname", name, "artist", "a", "musicurl", "/a.mp3", "lyric", "l")));
+            Assert.Contains("url=../manage/music", Site.AdminAction("/manage/music?action=add", Site.Form("musicname", name, "artist", "a", "musicurl", "/a.mp3", "lyric", "l")));
             string id = Site.Find(Site.AdminPages("/manage/music"), name + "</a>.*?editmusic&musicid=(\\d+)");
             Assert.Contains("value=\"/a.mp3\"", Site.Page("/manage/music?action=editmusic&musicid=" + id, null, Site.Admin));
             string url = Site.Unique("m");
-            Site.AdminAction("/manage/music?action=edit", Form("musicid", id, "musicname", name + "改", "artist", "b", "musicurl", "/b.mp3", "lyric", "l2", "otherurl", url));
+            Site.AdminAction("/manage/music?action=edit", Site.Form("musicid", id, "musicname", name + "改", "artist", "b", "musicurl", "/b.mp3", "lyric", "l2", "otherurl", url));
             Assert.Contains("src=\"/b.mp3\"", Site.Page("/music/" + url + ".html"));
             Assert.Contains("删除音乐成功", Site.AdminAction("/manage/music?action=del&musicid=" + id));
             Assert.Equal(HttpStatusCode.Found, Site.Send("/music/" + url + ".html").StatusCode);
@@ -35,9 +28,9 @@ namespace BelvaRen.Tests
         public void LinksAreAddedEditedAndDeleted()
         {
             string name = Site.Unique("友链");
-            Site.AdminAction("/manage/links?action=add", Form("sitename", name, "siteurl", "http://a.example/", "logourl", ""));
+            Site.AdminAction("/manage/links?action=add", Site.Form("sitename", name, "siteurl", "http://a.example/", "logourl", ""));
             string id = Site.Find(Site.AdminPages("/manage/links"), name + "</td>.*?editlinks&linkid=(\\d+)");
-            Site.AdminAction("/manage/links?action=edit", Form("linkid", id, "sitename", name, "siteurl", "http://b.example/", "logourl", ""));
+            Site.AdminAction("/manage/links?action=edit", Site.Form("linkid", id, "sitename", name, "siteurl", "http://b.example/", "logourl", ""));
             Assert.Contains("value=\"http://b.example/\"", Site.Page("/manage/links?action=editlinks&linkid=" + id, null, Site.Admin));
             Assert.Contains("<a href=\"http://b.example/\" target=\"_blank\">" + name + "</a>", Site.Page("/links"));
             Assert.Contains("删除该链接成功", Site.AdminAction("/manage/links?action=del&id=" + id));
@@ -48,18 +41,18 @@ namespace BelvaRen.Tests
         public void UsersAreAddedEditedAndDeletedAndChangeTheirOwnPassword()
         {
             string user = Site.Unique("u");
-            Site.AdminAction("/manage/users?action=add", Form("username", user, "password", "pw1", "nickname", ""));
+            Site.AdminAction("/manage/users?action=add", Site.Form("username", user, "password", "pw1", "nickname", ""));
             string users = Site.Page("/manage/users", null, Site.Admin);
             Assert.Contains("博友" + user, users);
-            Site.AdminAction("/manage/users?web=useredit&action=edit", Form("username", user, "nickname", "新昵称" + user));
+            Site.AdminAction("/manage/users?web=useredit&action=edit", Site.Form("username", user, "nickname", "新昵称" + user));
             Assert.Contains("value=\"新昵称" + user + "\"", Site.Page("/manage/users?web=useredit&username=" + user, null, Site.Admin));
 
             string cookie = "norreria_username=" + user;
             Func<string, string, string, string> change = (old, a, b) => WebUtility.UrlDecode(Site.Send("/manage/users?web=passwedit&action=edit",
-                Form("oldpassw", old, "newpassw", a, "newpassw2", b), cookie).Headers.Location.ToString());
+                Site.Form("oldpassw", old, "newpassw", a, "newpassw2", b), cookie).Headers.Location.ToString());
             Assert.Contains("原密码错误&z=no", change("bad", "pw2", "pw2"));
             Assert.Contains("新密码不一致&z=no", change("pw1", "pw2", "pw3"));
-            HttpResponseMessage changed = Site.Send("/manage/users?web=passwedit&action=edit", Form("oldpassw", "pw1", "newpassw", "pw2", "newpassw2", "pw2"), cookie);
+            HttpResponseMessage changed = Site.Send("/manage/users?web=passwedit&action=edit", Site.Form("oldpassw", "pw1", "newpassw", "pw2", "newpassw2", "pw2"), cookie);
             Assert.Contains("密码修改成功&z=yes", WebUtility.UrlDecode(changed.Headers.Location.ToString()));
             Assert.Contains("expires=", AdminTests.Cookie(changed, "norreria_username"));
             Assert.Equal(HttpStatusCode.Found, AdminTests.Login(user, "pw2").StatusCode);
@@ -74,7 +67,7 @@ namespace BelvaRen.Tests
         {
             Assert.Contains(item, Site.Page("/manage/" + admin + "?web=view&id=" + id, null, Site.Admin));
             string reply = Site.Unique("回复");
-            Assert.EndsWith("/manage/" + admin + "?web=view&id=" + id, Site.AdminAction("/manage/" + admin + "?web=view&id=" + id + "&action=addrep", Form("repcontent", reply)));
+            Assert.EndsWith("/manage/" + admin + "?web=view&id=" + id, Site.AdminAction("/manage/" + admin + "?web=view&id=" + id + "&action=addrep", Site.Form("repcontent", reply)));
             Assert.Contains("博主回复：" + reply, publicPage());
             string repId = Site.Find(Site.Page("/manage/" + admin + "?web=view&id=" + id, null, Site.Admin), "&action=del&repid=(\\d+)");
             Site.AdminAction("/manage/" + admin + "?web=view&id=" + id + "&action=del&repid=" + repId);
@@ -87,7 +80,7 @@ namespace BelvaRen.Tests
         public void GuestbookMessagesAreRepliedToAndDeleted()
         {
             string text = Site.Unique("留言");
-            Site.Page("/book?action=add", Form("nickname", "客", "email", "", "siteurl", "", "content", text));
+            Site.Page("/book?action=add", Site.Form("nickname", "客", "email", "", "siteurl", "", "content", text));
             string id = Site.Find(Site.Page("/manage/messages", null, Site.Admin), text + "</td>.*?web=view&id=(\\d+)");
             RepliesAndDeletes("messages", id, () => Site.Content(Site.Page("/book")), text);
         }
@@ -100,7 +93,7 @@ namespace BelvaRen.Tests
             string url = Site.AddArticle(Site.Unique("c"), cate, "");
             string artId = Site.Find(Site.Page("/article/" + url + ".html"), "name=\"artid\" value=\"(\\d+)\"");
             string text = Site.Unique("评论");
-            string id = Site.Find(Site.Page("/article/" + url + ".html?action=addcom", Form("artid", artId, "nickname", "客", "email", "", "siteurl", "", "content", text)), "id=\"com(\\d+)\"");
+            string id = Site.Find(Site.Page("/article/" + url + ".html?action=addcom", Site.Form("artid", artId, "nickname", "客", "email", "", "siteurl", "", "content", text)), "id=\"com(\\d+)\"");
             RepliesAndDeletes("comment", id, () => Site.Content(Site.Page("/article/" + url + ".html")), text);
         }
 
@@ -111,9 +104,9 @@ namespace BelvaRen.Tests
             Assert.Contains("<b>默认主题</b> 1.0", themes);
             Assert.Contains("src=\"/Template/default/preview.png\"", themes);
             Assert.Equal(HttpStatusCode.OK, Site.Send("/Template/default/preview.png").StatusCode);
-            Assert.Contains("应用主题成功", Site.AdminAction("/manage/themes?action=save", Form("theme", "default", "themename", "默认主题", "style", "blue")));
+            Assert.Contains("应用主题成功", Site.AdminAction("/manage/themes?action=save", Site.Form("theme", "default", "themename", "默认主题", "style", "blue")));
             Assert.Contains("/Template/default/blue.css", Site.Page("/"));
-            Site.AdminAction("/manage/themes?action=save", Form("theme", "default", "themename", "默认主题", "style", "default"));
+            Site.AdminAction("/manage/themes?action=save", Site.Form("theme", "default", "themename", "默认主题", "style", "default"));
         }
 
         static HttpResponseMessage Upload(string albumId, string name, params string[] files)
@@ -132,7 +125,7 @@ namespace BelvaRen.Tests
         public void PhotosAreUploadedListedEditedAsCoverAndDeletedWithTheirFiles()
         {
             string album = Site.Unique("相册");
-            Assert.Contains("url=../manage/album", Site.AdminAction("/manage/album?web=addalbum&action=add", Form("albumname", album, "albumpassword", " ", "isshow", "True", "albumdesc", "d")));
+            Assert.Contains("url=../manage/album", Site.AdminAction("/manage/album?web=addalbum&action=add", Site.Form("albumname", album, "albumpassword", " ", "isshow", "True", "albumdesc", "d")));
             string albumId = Site.Find(Site.AdminPages("/manage/album"), album + "</td>.*?web=addphoto&id=(\\d+)");
             Assert.Contains("value=\"" + album + "\"", Site.Page("/manage/album?web=albumedit&id=" + albumId, null, Site.Admin));
 
@@ -144,7 +137,7 @@ namespace BelvaRen.Tests
             string phoId = Site.Find(photos, "web=phoedit&id=(\\d+)");
 
             Assert.Contains("selected=\"selected\" value=\"" + albumId + "\"", Site.Page("/manage/album?web=phoedit&id=" + phoId, null, Site.Admin));
-            Site.AdminAction("/manage/album?web=phoedit&action=edit&id=" + phoId, Form("phoid", phoId, "phoname", "封面", "alblist", albumId, "isheadpic", "1"));
+            Site.AdminAction("/manage/album?web=phoedit&action=edit&id=" + phoId, Site.Form("phoid", phoId, "phoname", "封面", "alblist", albumId, "isheadpic", "1"));
             string shown = Site.Page("/photos");
             Assert.Contains("<a href=\"/photos?album=" + albumId + "\"><img src=\"" + file + "\"", shown);
             Assert.Contains("<p>封面</p>", Site.Page("/photos?album=" + albumId));

@@ -11,13 +11,6 @@ namespace BelvaRen.Tests
     /// <summary>The public pages (F1-F12, F14-F16), on data put in through the site.</summary>
     public class PublicSiteTests
     {
-        static Dictionary<string, string> Form(params string[] pairs)
-        {
-            Dictionary<string, string> form = new Dictionary<string, string>();
-            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
-            return form;
-        }
-
         static void AssertGoesToErrorPage(string path)
         {
             HttpResponseMessage response = Site.Send(path);
@@ -97,12 +90,12 @@ namespace BelvaRen.Tests
             string url = Site.AddArticle(Site.Unique("com"), cate, "");
             string id = Site.Find(Site.Page("/article/" + url + ".html"), "name=\"artid\" value=\"(\\d+)\"");
             string text = Site.Unique("comment");
-            string page = Site.Page("/article/" + url + ".html?action=addcom", Form("artid", id, "nickname", " 小明 ", "email", "m@example.com", "siteurl", "", "content", text + "<b>"));
+            string page = Site.Page("/article/" + url + ".html?action=addcom", Site.Form("artid", id, "nickname", " 小明 ", "email", "m@example.com", "siteurl", "", "content", text + "<b>"));
             Assert.Contains("小明</a>", page);
             Assert.Contains(text + "&lt;b&gt;", page);
 
             string comId = Site.Find(page, "id=\"com(\\d+)\"");
-            Site.AdminAction("/manage/comment?web=view&id=" + comId + "&action=addrep", Form("repcontent", "谢谢" + text));
+            Site.AdminAction("/manage/comment?web=view&id=" + comId + "&action=addrep", Site.Form("repcontent", "谢谢" + text));
             Assert.Contains("博主回复：谢谢" + text, Site.Page("/article/" + url + ".html"));
         }
 
@@ -110,7 +103,7 @@ namespace BelvaRen.Tests
         public void MusicIsListedAndPlayedAndAnUnknownOneGoesToTheErrorPage()
         {
             string name = Site.Unique("song");
-            Site.AdminAction("/manage/music?action=add", Form("musicname", name, "artist", "歌手", "musicurl", "/m/" + name + ".mp3", "lyric", "la la"));
+            Site.AdminAction("/manage/music?action=add", Site.Form("musicname", name, "artist", "歌手", "musicurl", "/m/" + name + ".mp3", "lyric", "la la"));
             string list = Site.Page("/music");
             string id = Site.Find(list, "<a href=\"/music/(\\d+)\\.html\">" + name + "</a>");
             string listen = Site.Page("/music/" + id + ".html");
@@ -123,17 +116,17 @@ namespace BelvaRen.Tests
         public void AlbumsShowOnlyWhenShownAndAPasswordAlbumOpensWithItsPassword()
         {
             string shown = Site.Unique("shown"), hidden = Site.Unique("hidden"), locked = Site.Unique("locked");
-            Site.AdminAction("/manage/album?web=addalbum&action=add", Form("albumname", shown, "albumpassword", "", "isshow", "True", "albumdesc", "d"));
-            Site.AdminAction("/manage/album?web=addalbum&action=add", Form("albumname", hidden, "albumpassword", "", "isshow", "False", "albumdesc", "d"));
-            Site.AdminAction("/manage/album?web=addalbum&action=add", Form("albumname", locked, "albumpassword", "secret", "isshow", "True", "albumdesc", "d"));
+            Site.AdminAction("/manage/album?web=addalbum&action=add", Site.Form("albumname", shown, "albumpassword", "", "isshow", "True", "albumdesc", "d"));
+            Site.AdminAction("/manage/album?web=addalbum&action=add", Site.Form("albumname", hidden, "albumpassword", "", "isshow", "False", "albumdesc", "d"));
+            Site.AdminAction("/manage/album?web=addalbum&action=add", Site.Form("albumname", locked, "albumpassword", "secret", "isshow", "True", "albumdesc", "d"));
             string photos = Site.Page("/photos");
             Assert.Contains(shown, photos);
             Assert.DoesNotContain(hidden, photos);
 
             string id = Site.Find(photos, "<a href=\"/photos\\?album=(\\d+)\">" + locked + "</a>");
             Assert.Contains("name=\"password\"", Site.Page("/photos?album=" + id));
-            Assert.Contains("name=\"password\"", Site.Page("/photos?album=" + id + "&action=pass", Form("password", "wrong")));
-            string open = Site.Page("/photos?album=" + id + "&action=pass", Form("password", "secret"));
+            Assert.Contains("name=\"password\"", Site.Page("/photos?album=" + id + "&action=pass", Site.Form("password", "wrong")));
+            string open = Site.Page("/photos?album=" + id + "&action=pass", Site.Form("password", "secret"));
             Assert.DoesNotContain("name=\"password\"", open);
             Assert.Contains("<h2>" + locked + "</h2>", open);
 
@@ -145,8 +138,8 @@ namespace BelvaRen.Tests
         public void GuestbookShowsItsTextAndAPostedMessage()
         {
             string text = Site.Unique("book");
-            Site.AdminAction("/manage/webinfo?web=messages&action=save", Form("mesname", "留言本", "mescontent", "说点什么" + text));
-            string page = Site.Page("/book?action=add", Form("nickname", "访客", "email", "v@example.com", "siteurl", "http://v.example/", "content", text));
+            Site.AdminAction("/manage/webinfo?web=messages&action=save", Site.Form("mesname", "留言本", "mescontent", "说点什么" + text));
+            string page = Site.Page("/book?action=add", Site.Form("nickname", "访客", "email", "v@example.com", "siteurl", "http://v.example/", "content", text));
             Assert.Contains("说点什么" + text, page);
             Assert.Contains("<a href=\"http://v.example/\" target=\"_blank\">访客</a>", page);
             Assert.Contains("<p>" + text + "</p>", Site.Page("/book"));
@@ -156,8 +149,8 @@ namespace BelvaRen.Tests
         public void LinksPageSeparatesLogoLinksFromTextLinks()
         {
             string logo = Site.Unique("logo"), text = Site.Unique("text");
-            Site.AdminAction("/manage/links?action=add", Form("sitename", logo, "siteurl", "http://logo.example/", "logourl", "http://logo.example/l.png"));
-            Site.AdminAction("/manage/links?action=add", Form("sitename", text, "siteurl", "http://text.example/", "logourl", ""));
+            Site.AdminAction("/manage/links?action=add", Site.Form("sitename", logo, "siteurl", "http://logo.example/", "logourl", "http://logo.example/l.png"));
+            Site.AdminAction("/manage/links?action=add", Site.Form("sitename", text, "siteurl", "http://text.example/", "logourl", ""));
             string page = Site.Content(Site.Page("/links"));
             int textSection = page.IndexOf("文字链接");
             Assert.InRange(page.IndexOf("<img src=\"http://logo.example/l.png\" alt=\"" + logo + "\""), 0, textSection);
@@ -214,7 +207,7 @@ namespace BelvaRen.Tests
         public void AboutShowsTheAboutText()
         {
             string text = Site.Unique("about");
-            Site.AdminAction("/manage/webinfo?web=aboutinfo&action=save", Form("aboutname", "关于我", "aboutcontent", "<p>" + text + "</p>"));
+            Site.AdminAction("/manage/webinfo?web=aboutinfo&action=save", Site.Form("aboutname", "关于我", "aboutcontent", "<p>" + text + "</p>"));
             string page = Site.Content(Site.Page("/about"));
             Assert.Contains("<h2>关于我</h2>", page);
             Assert.Contains("<p>" + text + "</p>", page);

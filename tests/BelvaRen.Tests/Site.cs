@@ -37,6 +37,13 @@ namespace BelvaRen.Tests
             return response.Content.ReadAsStringAsync().Result;
         }
 
+        public static Dictionary<string, string> Form(params string[] pairs)
+        {
+            Dictionary<string, string> form = new Dictionary<string, string>();
+            for (int i = 0; i < pairs.Length; i += 2) form[pairs[i]] = pairs[i + 1];
+            return form;
+        }
+
         public static string Unique(string prefix)
         {
             return prefix + Guid.NewGuid().ToString("N").Substring(0, 8);
