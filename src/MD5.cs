@@ -25,14 +25,14 @@ public class MD5
               s.Append("<div class=\"");
               s.Append(style);
               s.Append(" pageBar\" >");
-              string url = "page=3";
+              string url = System.Web.HttpContext.Current.Request.Url.Query.TrimStart('?');
               if (url.IndexOf("page=") < 0)//表示无page
               {
-                  url = url + "page=" + PageNum;//追加page标记
+                  url = url + (url.Length > 0 ? "&" : "") + "page=" + PageNum;//追加page标记
               }
               System.Text.RegularExpressions.Regex re = new System.Text.RegularExpressions.Regex("page=\\d+", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
-              // Every page=N becomes page={0}, so each link below formats its own number. For
-              // example, 4 gives ?page=4.
+              // Every page=N becomes page={0}, so each link below keeps the request's other values
+              // and formats its own number. For example, 4 on ?web=menu gives ?web=menu&page=4.
               string pageurl = re.Replace(url, "page={0}");
               if (PageNum != 1)
               {

@@ -122,6 +122,20 @@ namespace BelvaRen.Tests
         }
 
         [Fact]
+        public void MenuPagerLeadsToTheNextPageOfMenus()
+        {
+            string name = Site.Unique("翻页");
+            for (int i = 0; i < 16; i++)
+                Site.AdminAction("/manage/webinfo?web=menu&action=add", Site.Form("menuname", name + i, "menuurl", "/p", "orderid", "90", "isblank", "False", "isshow", "False"));
+            string link = Site.Find(Site.Page("/manage/webinfo?web=menu", null, Site.Admin), "<a href=\"([^\"]*)\">2</a>");
+            Assert.Equal("?web=menu&page=2", link);
+            string second = Site.Page("/manage/webinfo" + link, null, Site.Admin);
+            Assert.Contains("<title>栏目管理</title>", second);
+            Assert.Contains("<span class=\"current\">2</span>", second);
+            Assert.Contains(name, second);
+        }
+
+        [Fact]
         public void ArticlesAreAddedWithNewTagsEditedAndDeleted()
         {
             string cate = Site.Unique("文章");

@@ -1,4 +1,6 @@
+using System.IO;
 using System.Linq;
+using System.Web;
 using Models.PagedList;
 using Xunit;
 
@@ -53,21 +55,29 @@ namespace BelvaRen.Tests
             Assert.DoesNotContain("<a href=\"?page=4\">4</a>", middle);
         }
 
-        [Fact]
-        public void AdminBarShowsItsRangeAndJumpsAroundTheCurrentPage()
+        static void Request(string query)
         {
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/manage/album?" + query, query), new HttpResponse(TextWriter.Null));
+        }
+
+        [Fact]
+        public void AdminBarKeepsTheQueryAndJumpsAroundTheCurrentPage()
+        {
+            Request("web=addphoto&id=7&page=6");
             Assert.Equal("", MD5.BuiderBar(Page(5, 0, 15), "pager", 2));
 
             string bar = MD5.BuiderBar(Page(100, 5, 10), "pager", 2);
             Assert.StartsWith("<div class=\"pager pageBar\" >", bar);
-            Assert.Contains("<a href=\"?page=3\" title=\"前3页\">..</a>", bar);
-            Assert.Contains("<a href=\"?page=9\" title=\"后3页\">..</a>", bar);
-            Assert.Contains("<a href=\"?page=4\">4</a>", bar);
-            Assert.Contains("<a href=\"?page=8\">8</a>", bar);
+            Assert.Contains("<a href=\"?web=addphoto&id=7&page=3\" title=\"前3页\">..</a>", bar);
+            Assert.Contains("<a href=\"?web=addphoto&id=7&page=9\" title=\"后3页\">..</a>", bar);
+            Assert.Contains("<a href=\"?web=addphoto&id=7&page=4\">4</a>", bar);
+            Assert.Contains("<a href=\"?web=addphoto&id=7&page=8\">8</a>", bar);
             Assert.DoesNotContain(">9</a>", bar);
-            Assert.Contains("<a href=\"?page=10\" title=\"最后一页\">", bar);
+            Assert.Contains("<a href=\"?web=addphoto&id=7&page=10\" title=\"最后一页\">", bar);
 
+            Request("");
             string first = MD5.BuiderBar(Page(30, 0, 10), "pager", 2);
+            Assert.Contains("<a href=\"?page=2\" title=\"下一页\">", first);
             Assert.DoesNotContain("上一页", first);
             Assert.DoesNotContain("title=\"前3页\"", first);
         }
