@@ -5,7 +5,7 @@ using System.IO;
 using System.Web;
 
 /// <summary>
-/// 登录验证码：生成4位数字，写入cookie "checkcode"，并画成图片输出
+/// 登录验证码：生成4位数字，存入Session "checkcode"，并画成图片输出
 /// </summary>
 public partial class checkcode : System.Web.UI.Page
 {
@@ -13,7 +13,7 @@ public partial class checkcode : System.Web.UI.Page
     {
         Random random = new Random();
         string code = random.Next(1000, 10000).ToString();
-        Response.Cookies["checkcode"].Value = code;
+        Session["checkcode"] = code;
 
         using (Bitmap image = new Bitmap(60, 22))
         using (Graphics g = Graphics.FromImage(image))

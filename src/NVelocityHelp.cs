@@ -36,13 +36,12 @@ using NVelocity.Runtime.Resource;
             properties.AddProperty("output.encoding", "utf-8");
 
             velocity.Init(properties);
-            context = new VelocityContext();
+            if (context == null) context = new VelocityContext();
         }
 
         public void Put(string key, Object value)
         {
-            // Put may run before Init. Init then replaces this context, and values already put are
-            // lost.
+            // Put may run before Init; Init keeps the values already put.
             if (context==null) context = new VelocityContext();
             context.Put(key, value);
 

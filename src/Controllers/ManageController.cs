@@ -44,6 +44,34 @@ namespace Controllers
             }
         }
 
+        /// <summary>
+        /// 登录cookie须带有登录时写入的签名(norreria_sign)，否则视为未登录
+        /// </summary>
+        protected override void OnAuthorization(AuthorizationContext filterContext)
+        {
+            HttpCookie user = Request.Cookies["norreria_username"], sign = Request.Cookies["norreria_sign"];
+            if (user != null && (sign == null || sign.Value != Sign(user.Value))) Request.Cookies.Remove("norreria_username");
+        }
+
+        /// <summary>
+        /// 用户名的签名，以该用户库中的密码散列为密钥；无此用户时为null
+        /// </summary>
+        static string Sign(string username)
+        {
+            string key = Builder.BuildUserInfo().GetUser(username).UserPassWord;
+            if (key == null) return null;
+            using (var hmac = new System.Security.Cryptography.HMACSHA256(System.Text.Encoding.UTF8.GetBytes(key)))
+                return BitConverter.ToString(hmac.ComputeHash(System.Text.Encoding.UTF8.GetBytes(username))).Replace("-", "");
+        }
+
+        /// <summary>
+        /// path是否直接位于folder目录之中(不跳出该目录)
+        /// </summary>
+        bool InFolder(string path, string folder)
+        {
+            return Path.GetDirectoryName(Path.GetFullPath(path).TrimEnd('/', '\\')) == Path.GetFullPath(Request.MapPath(folder)).TrimEnd('/', '\\');
+        }
+
         public ActionResult Index()
         {
             if (Request.Cookies["norreria_username"] != null)
@@ -104,8 +132,9 @@ namespace Controllers
                 string pwd = Request["password"];
                 string checkCode = Request["checkcode"];
                 string save = Request["savetime"];
-                string verifyCode = Request.Cookies["checkcode"].Value;
-                if (verifyCode.Equals(checkCode))
+                string verifyCode = Session["checkcode"] as string;
+                Session.Remove("checkcode");
+                if (verifyCode != null && verifyCode.Equals(checkCode))
                 {
                     UserInfo userInfo = new UserInfo();
                     userInfo.UserName = userName.Trim();
@@ -117,6 +146,8 @@ namespace Controllers
                         if (save == "day") Response.Cookies["norreria_username"].Expires = DateTime.Now.AddDays(1);
                         if (save == "month") Response.Cookies["norreria_username"].Expires = DateTime.Now.AddMonths(1);
                         if (save == "year") Response.Cookies["norreria_username"].Expires = DateTime.Now.AddYears(1);
+                        Response.Cookies["norreria_sign"].Value = Sign(userInfo.UserName);
+                        Response.Cookies["norreria_sign"].Expires = Response.Cookies["norreria_username"].Expires;
                         Builder.BuildUserInfo().UpdateLoginCount(userInfo.UserName);
                         Builder.BuildUserInfo().UpdateLoginTime(userInfo.UserName);
                         return RedirectToAction("index");
@@ -138,6 +169,7 @@ namespace Controllers
         public RedirectToRouteResult Out()
         {
             Response.Cookies["norreria_username"].Expires = DateTime.Now.AddSeconds(-1);
+            Response.Cookies["norreria_sign"].Expires = DateTime.Now.AddSeconds(-1);
             return RedirectToAction("login");
         }
         //网站基础设置页面
@@ -151,7 +183,7 @@ namespace Controllers
                     config.SiteTitle = Request["sitetitle"];
                     config.SiteDesc = Request["sitedesc"];
                     string siteUrl = Request["siteurl"];
-                    if (siteUrl.Substring(siteUrl.Length - 1, 1) != "/")
+                    if (!siteUrl.EndsWith("/"))
                     {
                         config.SiteUrl = siteUrl + "/";
                     }
@@ -302,16 +334,16 @@ namespace Controllers
                         {
                             string hotstr = (Request["tags"] + ",").Replace("，", ",");
                             int length = hotstr.IndexOf(",");
-                            while (length > 0)
+                            while (length >= 0)
                             {
                                 string it = hotstr.Substring(0, length);
                                 if (it != "")
                                 {
                                     //是否已该标签
                                     if (Builder.BuildTags().GetTagNameExist(it) == 0) Builder.BuildTags().AddTag(it);
-                                    hotstr = hotstr.Substring(length + 1);
-                                    length = hotstr.IndexOf(",");
                                 }
+                                hotstr = hotstr.Substring(length + 1);
+                                length = hotstr.IndexOf(",");
                             }
                         }
 
@@ -349,16 +381,16 @@ namespace Controllers
                         {
                             string hotstr = (Request["tags"] + ",").Replace("，", ",");
                             int length = hotstr.IndexOf(",");
-                            while (length > 0)
+                            while (length >= 0)
                             {
                                 string it = hotstr.Substring(0, length);
                                 if (it != "")
                                 {
                                     //是否已该标签
                                     if (Builder.BuildTags().GetTagNameExist(it) == 0) Builder.BuildTags().AddTag(it);
-                                    hotstr = hotstr.Substring(length + 1);
-                                    length = hotstr.IndexOf(",");
                                 }
+                                hotstr = hotstr.Substring(length + 1);
+                                length = hotstr.IndexOf(",");
                             }
                         }
 
@@ -723,8 +755,11 @@ namespace Controllers
                 if (Request["action"] == "del")
                 {
                     string topath = Request.MapPath("../Template/" + Request["theme"]+"/");
-                    Directory.Delete(topath, true);
-                    return RedirectToAction("message?message=删除主题文件成功&z=yes");
+                    if (InFolder(topath, "../Template"))
+                    {
+                        Directory.Delete(topath, true);
+                        return RedirectToAction("message?message=删除主题文件成功&z=yes");
+                    }
                 }
                 else if (Request["action"] == "save")
                 {
@@ -762,6 +797,7 @@ namespace Controllers
                             string fileName = Request.Files[i].FileName; //原始文件名称
                             if (string.IsNullOrEmpty(fileName)) continue;
                             int pos = fileName.LastIndexOf("."); //"."的索引位置
+                            if (pos < 0) continue; //无后缀的文件不是图片
                             string type = fileName.Substring(pos, fileName.Length - pos).ToLower(); //获取文件后缀
                             string uptype = "jpg,gif,bmp,png"; //定义文件类型
                             if (uptype.Contains(type.Substring(1, type.Length - 1)))
@@ -873,7 +909,8 @@ namespace Controllers
                 }
                 else if (Request["web"] == "map")
                 {
-                    if(Request["action"]=="delpho") System.IO.File.Delete(Request.MapPath("../Upload/photos/map/" + Request["url"]));
+                    string mappath = Request.MapPath("../Upload/photos/map/" + Request["url"]);
+                    if(Request["action"]=="delpho" && InFolder(mappath, "../Upload/photos/map")) System.IO.File.Delete(mappath);
                     if (Request["action"] == "setheadpic")
                     {
                         if (Builder.BuildAlbum().UpdateHeadPic("map/" + Request["url"], int.Parse(Request["id"])) > 0)

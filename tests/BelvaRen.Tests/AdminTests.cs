@@ -21,8 +21,8 @@ namespace BelvaRen.Tests
         {
             HttpResponseMessage image = Site.Send("/CheckCode.aspx");
             Assert.Equal("image/gif", image.Content.Headers.ContentType.MediaType);
-            string code = Cookie(image, "checkcode").Split(';')[0].Substring("checkcode=".Length);
-            return Site.Send("/manage/login?action=login", Site.Form("username", user, "password", password, "checkcode", typedCode ?? code, "savetime", save), "checkcode=" + code);
+            string code = Site.ReadCode(image.Content.ReadAsByteArrayAsync().Result);
+            return Site.Send("/manage/login?action=login", Site.Form("username", user, "password", password, "checkcode", typedCode ?? code, "savetime", save), Cookie(image, "ASP.NET_SessionId").Split(';')[0]);
         }
 
         static int LoginCount()
@@ -34,6 +34,7 @@ namespace BelvaRen.Tests
         public void LoginChecksTheCodeAndPasswordThenSetsTheCookieAndCountsTheLogin()
         {
             Assert.Contains("验证码错误", Login("admin", "admin", "0").Content.ReadAsStringAsync().Result);
+            Assert.Contains("验证码错误", Site.Page("/manage/login?action=login", Site.Form("username", "admin", "password", "admin", "checkcode", "1234", "savetime", "day"), "checkcode=1234"));
             Assert.Contains("账号或密码错误", Login("admin", "wrong").Content.ReadAsStringAsync().Result);
 
             int before = LoginCount();
@@ -56,7 +57,7 @@ namespace BelvaRen.Tests
             Assert.EndsWith("/manage/login", outResponse.Headers.Location.ToString());
             Assert.Contains("expires=", Cookie(outResponse, "norreria_username"));
 
-            HttpResponseMessage denied = Site.Send("/manage/article");
+            HttpResponseMessage denied = Site.Send("/manage/article", null, "norreria_username=admin");
             Assert.Equal("/manage/message?message=网络超时或您还没有登陆&z=no&url=../manage/login", WebUtility.UrlDecode(denied.Headers.Location.ToString().Replace(Site.Root, "")));
             Assert.Contains("name=\"checkcode\"", Site.Page("/manage/login"));
         }

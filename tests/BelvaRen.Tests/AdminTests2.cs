@@ -47,7 +47,7 @@ namespace BelvaRen.Tests
             Site.AdminAction("/manage/users?web=useredit&action=edit", Site.Form("username", user, "nickname", "新昵称" + user));
             Assert.Contains("value=\"新昵称" + user + "\"", Site.Page("/manage/users?web=useredit&username=" + user, null, Site.Admin));
 
-            string cookie = "norreria_username=" + user;
+            string cookie = Site.LoginCookies(AdminTests.Login(user, "pw1"));
             Func<string, string, string, string> change = (old, a, b) => WebUtility.UrlDecode(Site.Send("/manage/users?web=passwedit&action=edit",
                 Site.Form("oldpassw", old, "newpassw", a, "newpassw2", b), cookie).Headers.Location.ToString());
             Assert.Contains("原密码错误&z=no", change("bad", "pw2", "pw2"));
@@ -129,7 +129,7 @@ namespace BelvaRen.Tests
             string albumId = Site.Find(Site.AdminPages("/manage/album"), album + "</td>.*?web=addphoto&id=(\\d+)");
             Assert.Contains("value=\"" + album + "\"", Site.Page("/manage/album?web=albumedit&id=" + albumId, null, Site.Admin));
 
-            Assert.Contains("上传照片成功", WebUtility.UrlDecode(Upload(albumId, "pic", "a.png", "b.txt").Headers.Location.ToString()));
+            Assert.Contains("上传照片成功", WebUtility.UrlDecode(Upload(albumId, "pic", "a.png", "b.txt", "readme").Headers.Location.ToString()));
             string photos = Site.Page("/manage/album?web=addphoto&id=" + albumId, null, Site.Admin);
             Assert.Equal(1, photos.Split(new[] { "web=phoedit&id=" }, StringSplitOptions.None).Length - 1);
             string file = Site.Find(photos, "src=\"(/Upload/photos/\\d+/\\d+\\.png)\"");

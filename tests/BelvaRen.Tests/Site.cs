@@ -1,5 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -13,7 +16,13 @@ namespace BelvaRen.Tests
     public static class Site
     {
         public const string Root = "http://127.0.0.1:8080";
-        public const string Admin = "norreria_username=admin";
+        public static readonly string Admin = LoginCookies(AdminTests.Login("admin", "admin"));
+
+        /// <summary>The cookies that a login sets: the user's name and its signature.</summary>
+        public static string LoginCookies(HttpResponseMessage login)
+        {
+            return string.Join("; ", new[] { "norreria_username", "norreria_sign" }.Select(name => AdminTests.Cookie(login, name).Split(';')[0]));
+        }
 
         public static HttpResponseMessage Send(string path, IDictionary<string, string> form = null, string cookie = null, HttpContent content = null)
         {
@@ -99,6 +108,40 @@ namespace BelvaRen.Tests
         {
             int start = page.IndexOf("<div id=\"content\">"), end = page.IndexOf("<div id=\"sidebar\">");
             return page.Substring(start, end - start);
+        }
+
+        /// <summary>Reads the check code off its image as a person would: each of its four digits is the one
+        /// whose drawing, in the image's font and place, covers the image's blue pixels best.</summary>
+        public static string ReadCode(byte[] gif)
+        {
+            using (Bitmap image = new Bitmap(new MemoryStream(gif)))
+            {
+                char[] code = "0000".ToCharArray();
+                for (int place = 0; place < code.Length; place++)
+                    code[place] = "0123456789".OrderBy(digit => Misses(image, new string(code.Select((c, i) => i == place ? digit : c).ToArray()))).First();
+                return new string(code);
+            }
+        }
+
+        static int Misses(Bitmap image, string code)
+        {
+            using (Bitmap drawn = new Bitmap(image.Width, image.Height))
+            using (Graphics g = Graphics.FromImage(drawn))
+            using (Font font = new Font(FontFamily.GenericSansSerif, 12, FontStyle.Bold))
+            {
+                g.Clear(Color.White);
+                g.DrawString(code, font, Brushes.DarkBlue, 4, 2);
+                int misses = 0;
+                for (int x = 0; x < image.Width; x++)
+                    for (int y = 0; y < image.Height; y++)
+                        if (Blue(image.GetPixel(x, y)) != Blue(drawn.GetPixel(x, y))) misses++;
+                return misses;
+            }
+        }
+
+        static bool Blue(Color c)
+        {
+            return c.B - c.R > 50;
         }
 
         /// <summary>The first group of the pattern in the text.</summary>

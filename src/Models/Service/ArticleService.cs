@@ -145,7 +145,7 @@ namespace Models.Service
             else
             {
                 sql = "select * from Article where ArtID=@ArtID";
-                paras = new OleDbParameter[] { new OleDbParameter("@ArtID", value ?? string.Empty) };
+                paras = new OleDbParameter[] { new OleDbParameter("@ArtID", ParseID(value)) };
             }
 
             OleDbDataReader dr = AccessDB.ExecuteReader(sql, paras);
@@ -211,7 +211,7 @@ namespace Models.Service
             if (GetIsOtherUrl(value) > 0)
                 return 1;
             string sql = "select count(*) from Article where ArtID=@ArtID";
-            OleDbParameter[] paras = { new OleDbParameter("@ArtID", value ?? string.Empty) };
+            OleDbParameter[] paras = { new OleDbParameter("@ArtID", ParseID(value)) };
             return AccessDB.ExecuteScalar(sql, paras);
         }
 
@@ -358,7 +358,7 @@ namespace Models.Service
                     if (!Convert.IsDBNull(dr["ArtID"]))
                         art.ArtID = Convert.ToInt32(dr["ArtID"]);
                     if (!Convert.IsDBNull(dr["Title"]))
-                        art.Title = dr["Title"].ToString().Replace(Info,"<font style=\"color:red\">"+Info+"</font>");
+                        art.Title = string.IsNullOrEmpty(Info) ? dr["Title"].ToString() : dr["Title"].ToString().Replace(Info,"<font style=\"color:red\">"+Info+"</font>");
                     if (!Convert.IsDBNull(dr["Content"]))
                         art.Content = dr["Content"].ToString();
                     if (!Convert.IsDBNull(dr["Author"]))
@@ -556,8 +556,14 @@ namespace Models.Service
             Stream s = wResp.GetResponseStream();
             XmlDocument xmlDoc = new XmlDocument();
             xmlDoc.XmlResolver = null;
-            xmlDoc.Load(s);
-            wResp.Close();
+            try
+            {
+                xmlDoc.Load(s);
+            }
+            finally
+            {
+                wResp.Close();
+            }
             XmlNodeList xnl = xmlDoc.SelectNodes("rss/channel/item");
             List<Article> artlist = new List<Article>();
             int count = xnl.Count>=5?5:xnl.Count;
@@ -573,6 +579,13 @@ namespace Models.Service
                 artlist.Add(art);
             }
             return artlist;
+        }
+
+        private static int ParseID(string value)
+        {
+            int id;
+            int.TryParse(value, out id);
+            return id;
         }
     }
 }

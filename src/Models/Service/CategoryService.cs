@@ -167,7 +167,7 @@ namespace Models.Service
         public int GetCateCount()
         {
             string strsql = "select count(*) from Category";
-            return AccessDB.ExecuteScalar(strsql,null)-1;
+            return AccessDB.ExecuteScalar(strsql,null);
         }
 
         public int GetCateIfExist(string value)

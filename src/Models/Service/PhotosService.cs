@@ -176,6 +176,7 @@ namespace Models.Service
             else
                 path = HttpContext.Current.Server.MapPath("../Upload/photos/map/");
 
+            if (!Directory.Exists(path)) return 0;
             DirectoryInfo dir = new DirectoryInfo(path);
             return dir.GetFiles().Length;
         }
