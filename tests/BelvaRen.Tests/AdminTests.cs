@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BelvaRen.Tests
 {
-    /// <summary>Admin pages, part 1 (A1-A8, A16): login, frames, messages, settings, menus, articles, categories, tags.</summary>
+    /// <summary>Admin pages (A1-A8, A16): login, frames, messages, settings, menus, articles, categories, tags.</summary>
     public class AdminTests
     {
         internal static string Cookie(HttpResponseMessage response, string name)

@@ -7,8 +7,8 @@ using Xunit;
 
 namespace BelvaRen.Tests
 {
-    /// <summary>Admin pages, part 2 (A9-A15): music, links, users, guestbook, comments, themes, albums and photos.</summary>
-    public class AdminTests2
+    /// <summary>Admin pages for the site's content (A9-A15): music, links, users, guestbook, comments, themes, albums and photos.</summary>
+    public class AdminContentTests
     {
         [Fact]
         public void MusicIsAddedEditedAndDeleted()
