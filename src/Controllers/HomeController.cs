@@ -270,7 +270,6 @@ namespace Controllers
                 Builder.BuildMessage().AddMessage(mes);
             }
 
-            List<Message> mess = Builder.BuildMessage().GetMesList(0);
             nve.Put("mesinfo", Builder.BuildConfig().GetWebInfo());
             IPagedList<Message> message = Builder.BuildMessage().GetMesList(0).ToPagedList((page ?? 1) - 1, 5);
             nve.Put("meslist", message);

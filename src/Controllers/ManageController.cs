@@ -139,8 +139,7 @@ namespace Controllers
                     UserInfo userInfo = new UserInfo();
                     userInfo.UserName = userName.Trim();
                     userInfo.UserPassWord = MD5.HashString(pwd.Trim());
-                    bool _login = Builder.BuildUserInfo().GetLogin(userInfo);
-                    if (_login)
+                    if (Builder.BuildUserInfo().GetLogin(userInfo))
                     {
                         Response.Cookies["norreria_username"].Value = userInfo.UserName;
                         if (save == "day") Response.Cookies["norreria_username"].Expires = DateTime.Now.AddDays(1);
@@ -505,7 +504,7 @@ namespace Controllers
                 else if (Request["action"] == "edit")
                 {
                     Music music = new Music();
-                    UpdateModel(music, new string[] { "musicname", "artist", "musicurl", "lyric", "otherurl".Trim(), "musicid" });
+                    UpdateModel(music, new string[] { "musicname", "artist", "musicurl", "lyric", "otherurl", "musicid" });
                     if (Builder.BuildMusic().UpdateMusic(music) > 0)
                     {
                         return RedirectToAction("message?message=修改音乐【" + music.MusicName + "】成功&z=yes&url=../manage/music");
@@ -887,8 +886,7 @@ namespace Controllers
                 {
                     if (Request["action"] == "edit")
                     {
-                        Photos prho;
-                        prho = Builder.BuildPhotos().GetPho(int.Parse(Request["phoid"]));
+                        Photos prho = Builder.BuildPhotos().GetPho(int.Parse(Request["phoid"]));
                         if (Request["isheadpic"] == "1")
                         {
                             Builder.BuildAlbum().UpdateHeadPic(prho.AddTime.ToString("yyyyM") + "/" + prho.PhoUrl, prho.AlbumID);

@@ -16,7 +16,7 @@ namespace Models.PagedList {
             this.PageSize = pageSize;
             this.PageIndex = index;
             if (this.TotalItemCount > 0) {
-                this.PageCount = (int)Math.Ceiling((double)this.TotalItemCount / (double)this.PageSize);
+                this.PageCount = (int)Math.Ceiling((double)this.TotalItemCount / this.PageSize);
             }
             else {
                 this.PageCount = 0;

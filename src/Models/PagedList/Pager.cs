@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Text;
-using System.Text.RegularExpressions;
 
 namespace Models.PagedList
 {
@@ -19,7 +18,6 @@ namespace Models.PagedList
 
             strPageBar.Append("<div class=\"pager");
             strPageBar.Append(" pageBar\" >");
-            Regex reg = new Regex(@"page=\d+", RegexOptions.IgnoreCase);
             string urlstr = "page={0}";
 
             //第一页

@@ -37,7 +37,7 @@ namespace Models.Service
         public int GetTagNameExist(string TagName)
         {
             string sqlstring = "select count(*) from Tags where TagName=@TagName";
-            OleDbParameter[] paras = new OleDbParameter[] { new OleDbParameter("@TagName", (object)TagName ?? string.Empty) };
+            OleDbParameter[] paras = new OleDbParameter[] { new OleDbParameter("@TagName", TagName ?? string.Empty) };
             return AccessDB.ExecuteScalar(sqlstring, paras);
         }
 
@@ -184,7 +184,7 @@ namespace Models.Service
         public int UpdateTagByArt(string OldTag, string NewTag)
         {
             string sqlstring = "update Article set Tags = replace(Tags,@OldTag,@NewTag)";
-            OleDbParameter[] paras = new OleDbParameter[] { new OleDbParameter("@OldTag", (object)OldTag ?? string.Empty), new OleDbParameter("@NewTag", (object)NewTag ?? string.Empty) };
+            OleDbParameter[] paras = new OleDbParameter[] { new OleDbParameter("@OldTag", OldTag ?? string.Empty), new OleDbParameter("@NewTag", NewTag ?? string.Empty) };
 
             return AccessDB.ExecuteNonQuery(sqlstring, paras);
         }
