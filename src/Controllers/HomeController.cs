@@ -33,8 +33,8 @@ namespace Controllers
             }
             public string Keyword(string str)
             {
-                string config = Builder.BuildConfig().GetConfig().SiteUrl;
-                return str.Replace("${config.siteurl}", config);
+                string siteurl = Builder.BuildConfig().GetConfig().SiteUrl;
+                return str.Replace("${config.siteurl}", siteurl);
             }
             public string EnDate(string str)
             {
@@ -102,18 +102,18 @@ namespace Controllers
                 NvPut("","");
                 if (Request["mode"] == "list")
                 {
-                    IPagedList<Article> paper = Builder.BuildArticle().GetArtList(0, "").ToPagedList((page ?? 1) - 1, 15);
-                    nve.Put("artlist", paper);
-                    nve.Put("pager", Pager.Buider<Article>(paper, "?mode=list&"));
+                    IPagedList<Article> art = Builder.BuildArticle().GetArtList(0, "").ToPagedList((page ?? 1) - 1, 15);
+                    nve.Put("artlist", art);
+                    nve.Put("pager", Pager.Buider<Article>(art, "?mode=list&"));
                     nve.Display("article_list");
                 }
                 else
                 {
                     if (Request["mode"] == "brief")
                     {
-                        IPagedList<Article> paper = Builder.BuildArticle().GetArtList(0, "").ToPagedList((page ?? 1) - 1, 5);
-                        nve.Put("artlist", paper);
-                        nve.Put("pager", Pager.Buider<Article>(paper, "?mode=brief&"));
+                        IPagedList<Article> art = Builder.BuildArticle().GetArtList(0, "").ToPagedList((page ?? 1) - 1, 5);
+                        nve.Put("artlist", art);
+                        nve.Put("pager", Pager.Buider<Article>(art, "?mode=brief&"));
                         nve.Display("article_brief");
                     }
                     else
@@ -221,22 +221,22 @@ namespace Controllers
                 if (Builder.BuildAlbum().GetAlbumIfExist(album ?? 0) > 0)
                 {
                     NvPut("","");
-                    Album album2 = Builder.BuildAlbum().GetAlbum(album ?? 0);
+                    Album albuminfo = Builder.BuildAlbum().GetAlbum(album ?? 0);
                     if (Request["action"] == "pass")
                     {
-                        if (Request["password"].Trim() == album2.AlbumPassWord)
-                            Session[album2.AlbumID + ""] = "yes";
+                        if (Request["password"].Trim() == albuminfo.AlbumPassWord)
+                            Session[albuminfo.AlbumID + ""] = "yes";
                     }
-                    nve.Put("albuminfo", album2);
+                    nve.Put("albuminfo", albuminfo);
 
                     List<Photos> pho = Builder.BuildPhotos().GetPhotoList(album ?? 0);
                     IPagedList<Photos> photos = pho.ToPagedList((page ?? 1) - 1, 12);
                     nve.Put("pholist", photos);
                     nve.Put("pager", Pager.Buider<Photos>(photos, "?album=" + album + "&"));
 
-                    if (!(string.IsNullOrEmpty(album2.AlbumPassWord) || (Session[album2.AlbumID + ""] != null)))
+                    if (!(string.IsNullOrEmpty(albuminfo.AlbumPassWord) || (Session[albuminfo.AlbumID + ""] != null)))
                         nve.Display("photos_album_pass");
-                    if(album2.AlbumName=="贴图相册")
+                    if(albuminfo.AlbumName=="贴图相册")
                         nve.Display("photos_album_map");
                     nve.Display("photos_album");
                 }
@@ -443,8 +443,8 @@ namespace Controllers
         public void Err(string value, string aspxerrorpath)
         {
             NvPut("","");
-            string config = Builder.BuildConfig().GetConfig().SiteUrl;
-            string url = config.Substring(0, config.Length - 1);
+            string siteurl = Builder.BuildConfig().GetConfig().SiteUrl;
+            string url = siteurl.Substring(0, siteurl.Length - 1);
             nve.Put("errorpath", HttpUtility.HtmlEncode(url + aspxerrorpath));
 
             if (value == "default")

@@ -886,10 +886,10 @@ namespace Controllers
                 {
                     if (Request["action"] == "edit")
                     {
-                        Photos prho = Builder.BuildPhotos().GetPho(int.Parse(Request["phoid"]));
+                        Photos oldpho = Builder.BuildPhotos().GetPho(int.Parse(Request["phoid"]));
                         if (Request["isheadpic"] == "1")
                         {
-                            Builder.BuildAlbum().UpdateHeadPic(prho.AddTime.ToString("yyyyM") + "/" + prho.PhoUrl, prho.AlbumID);
+                            Builder.BuildAlbum().UpdateHeadPic(oldpho.AddTime.ToString("yyyyM") + "/" + oldpho.PhoUrl, oldpho.AlbumID);
                         }
                         Photos pho = new Photos();
                         pho.PhoID = int.Parse(Request["phoid"]);

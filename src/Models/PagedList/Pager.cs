@@ -8,7 +8,7 @@ namespace Models.PagedList
         public static string Buider<T>(IPagedList<T> list, string path) where T : class
         {
             int pagecount = list.PageCount;
-            int pageindex = list.PageNumber;
+            int pagenumber = list.PageNumber;
             if (pagecount == 1)
             {
                 return "";
@@ -21,23 +21,23 @@ namespace Models.PagedList
             string urlstr = "page={0}";
 
             //第一页
-            if (pageindex != 1)
+            if (pagenumber != 1)
             {
                 strPageBar.AppendFormat(
                  "<span><a href=\"{0}\" title=\"第一页\">{1}</a></span>",  path + string.Format(urlstr, 1), "<<");
                 strPageBar.AppendFormat(
-                 "<span><a href=\"{0}\" title=\"上一页\">{1}</a></span>",  path + string.Format(urlstr, pageindex - 1), "<");
+                 "<span><a href=\"{0}\" title=\"上一页\">{1}</a></span>",  path + string.Format(urlstr, pagenumber - 1), "<");
             }
 
             //前6页
-            if (pageindex > 6)
+            if (pagenumber > 6)
             {
-                strPageBar.AppendFormat("<span><a href=\"{0}\" title=\"前" + 6 + "页\">{1}</a></span>",  path + string.Format(urlstr, pageindex - 6), "..");
+                strPageBar.AppendFormat("<span><a href=\"{0}\" title=\"前" + 6 + "页\">{1}</a></span>",  path + string.Format(urlstr, pagenumber - 6), "..");
             }
 
-            for(int i = pageindex - 5; i <= pageindex + 5;i++)
+            for(int i = pagenumber - 5; i <= pagenumber + 5;i++)
             {
-                if (i == pageindex)
+                if (i == pagenumber)
                 {
                     strPageBar.AppendFormat("<span class=\"current\">{0}</span>", i);
                 }
@@ -50,22 +50,22 @@ namespace Models.PagedList
                 }
            }
 
-            if (pageindex < pagecount - 5)
+            if (pagenumber < pagecount - 5)
             {
-                strPageBar.AppendFormat("<span><a href=\"{0}\" title=\"后6页\">{1}</a></span>",  path + string.Format(urlstr, pageindex + 6), "..");
+                strPageBar.AppendFormat("<span><a href=\"{0}\" title=\"后6页\">{1}</a></span>",  path + string.Format(urlstr, pagenumber + 6), "..");
             }
             
 
             //最后一页
-            if (pageindex < pagecount)
+            if (pagenumber < pagecount)
             {
                 strPageBar.AppendFormat(
-                 "<span><a href=\"{0}\" title=\"下一页\">{1}</a></span>",  path + string.Format(urlstr, pageindex + 1), ">");
+                 "<span><a href=\"{0}\" title=\"下一页\">{1}</a></span>",  path + string.Format(urlstr, pagenumber + 1), ">");
                 strPageBar.AppendFormat(
                 "<span><a href=\"{0}\" title=\"最后一页\">{1}</a></span>",  path + string.Format(urlstr, pagecount), ">>");
 
             }
-            strPageBar.AppendFormat("<span class=\"current\">共{1}页</span>", pageindex, pagecount);
+            strPageBar.AppendFormat("<span class=\"current\">共{1}页</span>", pagenumber, pagecount);
             strPageBar.Append("</div>");
             return strPageBar.ToString();
         }

@@ -44,17 +44,17 @@ namespace Models.Service
                     // Each theme folder must hold theme.xml. A missing file throws and aborts the
                     // whole list.
                     doc.Load(HttpContext.Current.Server.MapPath("../Template/" + info.Name + "/theme.xml"));
-                    XmlNodeList XML = doc.SelectNodes("theme");
-                    XmlNode XMLInfoList = XML.Item(0);
+                    XmlNodeList themeNodes = doc.SelectNodes("theme");
+                    XmlNode themeInfo = themeNodes.Item(0);
                     // The root must be theme with name, version, picname, author, email, siteurl
                     // and pubdate children. A missing one yields a null node and throws.
-                    th.ThemeName = XMLInfoList["name"].InnerText;
-                    th.Version = XMLInfoList["version"].InnerText;
-                    th.PicName = XMLInfoList["picname"].InnerText;
-                    th.Author = XMLInfoList["author"].InnerText;
-                    th.Email = XMLInfoList["email"].InnerText;
-                    th.SiteUrl = XMLInfoList["siteurl"].InnerText;
-                    th.PubDate = XMLInfoList["pubdate"].InnerText;
+                    th.ThemeName = themeInfo["name"].InnerText;
+                    th.Version = themeInfo["version"].InnerText;
+                    th.PicName = themeInfo["picname"].InnerText;
+                    th.Author = themeInfo["author"].InnerText;
+                    th.Email = themeInfo["email"].InnerText;
+                    th.SiteUrl = themeInfo["siteurl"].InnerText;
+                    th.PubDate = themeInfo["pubdate"].InnerText;
                     Ilist.Add(th);
                 }
             }
