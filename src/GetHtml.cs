@@ -78,7 +78,6 @@ public class GetHtml
         string html = null;
         WebRequest wrp = WebRequest.Create(url);
         WebResponse wrs = wrp.GetResponse();
-        Streamrd = new StreamReader(wrs.GetResponseStream(), code);
 
        try
         {

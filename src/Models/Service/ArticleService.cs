@@ -96,8 +96,6 @@ namespace Models.Service
                     if (!Convert.IsDBNull(dr["Author"]))
                         art.Author = dr["Author"].ToString();                    
                     art.AuthorName = Builder.BuildUserInfo().GetUser(art.Author).NickName;
-                    if (!Convert.IsDBNull(dr["Author"]))
-                        art.Author = dr["Author"].ToString();
                     if (!Convert.IsDBNull(dr["Tags"]))
                         art.Tags = dr["Tags"].ToString();
                     art.TagsList = Builder.BuildTags().GetTagsListByTags(art.Tags);
